@@ -26,6 +26,15 @@ namespace ServicioVB6
 		//Para poder mostrar la noticia completa cuando se haga clic en la alerta
 		private Noticia noticia;
 
+		public Form1()
+		{
+			InitializeComponent();
+			InitConfigFile();
+			taskbarNotifier = new TaskbarNotifier();
+			taskbarNotifier.ContentClick += new System.EventHandler(this.ContentClick);
+			taskbarNotifier.CloseClick += new System.EventHandler(this.CloseClick);
+		}
+
 		protected override void Dispose( bool disposing )
 		{
 			if( disposing )
