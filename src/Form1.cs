@@ -79,13 +79,10 @@ namespace ServicioVB6
 			try
 			{
 				Application.DoEvents(); 
+				IniciarAlerta();
 			}
 			catch
 			{
-			}
-			finally
-			{
-				this.Close();
 			}
 		}
 
