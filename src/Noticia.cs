@@ -47,15 +47,18 @@ namespace ServicioVB6
 		{
 			frmMostrarNoticia nueva = new frmMostrarNoticia(this);
 			nueva.ShowDialog();
+			nueva.Dispose();
 		}
 
 		public void MostrarComoAlerta(Form1 frmPrincipal)
 		{
 			// Stops the main window's refresh timer for as long as the modal alert is open;
-			// ShowDialog blocks until it closes, and then the timer is switched back on.
+			// ShowDialog blocks until it closes; a modal form is not disposed when it closes, so it
+			// is disposed here, and then the timer is switched back on.
 			frmPrincipal.SetTimer(false);
 			frmMostrarNoticia nueva = new frmMostrarNoticia(this, true);
 			nueva.ShowDialog();
+			nueva.Dispose();
 			frmPrincipal.SetTimer(true);
 		}
 	}

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Reflection;
 using System.Windows.Forms;
@@ -35,6 +36,15 @@ namespace ServicioVB6.Tests
 			return null;
 		}
 
+		// The text of each named control, read while the window is open: it is disposed once closed
+		public static Dictionary<string, string> Textos(Control padre)
+		{
+			Dictionary<string, string> textos = new Dictionary<string, string>();
+			foreach (Control c in padre.Controls)
+				textos[c.Name] = c.Text;
+			return textos;
+		}
+
 		public static DataTable Alertas(params object[][] filas)
 		{
 			DataTable t = new DataTable("Alertas");
@@ -61,7 +71,7 @@ namespace ServicioVB6.Tests
 		}
 
 		// Runs abrir; a modal window that opens meanwhile is handed to durante and closed, and returned
-		public static Form Dialogo(Action abrir, Action durante)
+		public static Form Dialogo(Action abrir, Action<Form> durante)
 		{
 			Form abierta = null;
 			Timer t = new Timer();
@@ -75,7 +85,7 @@ namespace ServicioVB6.Tests
 				{
 					t.Stop();
 					if (durante != null)
-						durante();
+						durante(abierta);
 					abierta.Close();
 				}
 			};

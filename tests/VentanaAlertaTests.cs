@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
@@ -24,14 +25,15 @@ namespace ServicioVB6.Tests
 			Assert.Equal(Screen.PrimaryScreen.WorkingArea.Bottom, aviso.Bounds.Bottom);
 
 			bool timerAbierta = true;
-			Form ventana = Dialogo(() => Clic(Etiqueta(aviso, "Titular 7\nPulse")), () => timerAbierta = timer1.Enabled);
+			Dictionary<string, string> textos = null;
+			Form ventana = Dialogo(() => Clic(Etiqueta(aviso, "Titular 7\nPulse")), f => { timerAbierta = timer1.Enabled; textos = Textos(f); });
 			Assert.IsType<frmMostrarNoticia>(ventana);
 			Assert.False(timerAbierta);
 			Assert.True(timer1.Enabled);
-			Assert.Equal("Titular 7", ventana.Controls["lblEncabezado"].Text);
-			Assert.Equal("Publicado el: " + new DateTime(2026, 12, 7).ToShortDateString(), ventana.Controls["lblFechaPublicacion"].Text);
-			Assert.Equal("Cuerpo 7", ventana.Controls["txtCuerpoNoticia2"].Text);
-			Assert.Equal("Enlace 7", ventana.Controls["lnkInfo"].Text);
+			Assert.Equal("Titular 7", textos["lblEncabezado"]);
+			Assert.Equal("Publicado el: " + new DateTime(2026, 12, 7).ToShortDateString(), textos["lblFechaPublicacion"]);
+			Assert.Equal("Cuerpo 7", textos["txtCuerpoNoticia2"]);
+			Assert.Equal("Enlace 7", textos["lnkInfo"]);
 
 			Clic(Etiqueta(aviso, "X"));
 			Assert.False(aviso.Visible);
@@ -40,8 +42,9 @@ namespace ServicioVB6.Tests
 		[Fact]
 		public void MostrarNoticiaAbreLaVentanaConElCuerpo()
 		{
-			Form ventana = Dialogo(() => Noticia(8, null).MostrarNoticia(), null);
-			Assert.Equal("Cuerpo 8", ventana.Controls["txtCuerpoNoticia2"].Text);
+			Dictionary<string, string> textos = null;
+			Dialogo(() => Noticia(8, null).MostrarNoticia(), f => textos = Textos(f));
+			Assert.Equal("Cuerpo 8", textos["txtCuerpoNoticia2"]);
 		}
 
 		[Fact]
