@@ -257,7 +257,6 @@ namespace ServicioVB6
 				//Obtenemos las alertas del servicio web
 				ServicioVB6.ServicioWeb1.servicios ws = new ServicioVB6.ServicioWeb1.servicios();
 				ws.Timeout = 20000; 
-				wsAlertas = new DataSet();
 				wsAlertas = ws.GetAlertsEmergencia("saugutweb");
 				tbAlertas = wsAlertas.Tables[0];
 			}
